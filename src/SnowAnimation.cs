@@ -348,7 +348,7 @@ public class SnowAnimation : MonoBehaviour {
 		// Stopping MyGoMethod cancels a pending drop, so the round ends as missed rather than
 		// failed.
 		StopCoroutine ("MyGoMethod");
-		gamePlayAnimation.GetComponent<GamePlayAnimations> ().StopCoroutine ("Stop321GoAnimation");
+		gamePlayAnimation.GetComponent<GamePlayAnimations> ().Stop321GoAnimation ();
 		gamePlayAnimation.transform.Find("321Animation").gameObject.SetActive (false);
 		miss_the_chance.SetActive (true);
 		miss_the_chance.transform.Find("finger_missed").gameObject.GetComponent<Animation> ().CrossFade ("FingerUp_Anim",0.3f,PlayMode.StopAll);

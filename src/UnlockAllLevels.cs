@@ -10,10 +10,14 @@ public class UnlockAllLevels : MonoBehaviour
     void OnEnable()
     {
         MainscreenAspect.isAnythingOpen = true;
+        InAppBilling.purchaseFailedEvent += purchaseFailedEvent;
+        InAppBilling.purchaseCompleteEvent += OnPurchaseComplete;
     }
     void OnDisable()
     {
         MainscreenAspect.isAnythingOpen = false;
+        InAppBilling.purchaseFailedEvent -= purchaseFailedEvent;
+        InAppBilling.purchaseCompleteEvent -= OnPurchaseComplete;
     }
     /// <summary>
     /// Response code 7 is handled as already owned: locks are hidden like a completed purchase;
@@ -82,6 +86,10 @@ public class UnlockAllLevels : MonoBehaviour
         {
             GameController.instance.ShowAlert("There Is A Problem Connecting To The Internet.");
         }
+        else
+        {
+            InAppBilling.Purchase("com.lannolin.fingerslayerwild.inapp3");
+        }
     }
 
     void OnPurchaseComplete(string productId)
@@ -148,6 +156,7 @@ public class UnlockAllLevels : MonoBehaviour
 
     void Restore()
     {
+        InAppBilling.RestorePurchases();
     }
 
     void OnFadeIn(Color progress)
