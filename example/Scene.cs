@@ -206,7 +206,8 @@ public static class Scene
             b.transform.localPosition = new Vector3(0, 6, 0);
         }
 
-        Add<LionAnimation>(Level(lionPlay, "Lion", "Lion_Eyes", true), l =>
+        GameObject lion = Level(lionPlay, "Lion", "Lion_Eyes", true);
+        Add<LionAnimation>(lion, l =>
         {
             l.inst_1_lion = lionPlay.transform.Find("Instructions").gameObject;
             l.fingerput_object_lion = lionPlay.transform.Find("Fingerput").gameObject;
@@ -230,9 +231,10 @@ public static class Scene
             l.get_ready = getReadySound;
         });
         Add<LionEyeBlink>(lionPlay.transform.Find("Lion/LionSprite/Lion_Eyes").gameObject);
-        Add<CircleCollider_LionTouch>(lionPlay.transform.Find("Fingerput/CircleCollider").gameObject, c => c.lion_animation = lionPlay.transform.Find("Lion").gameObject);
+        Add<CircleCollider_LionTouch>(lionPlay.transform.Find("Fingerput/CircleCollider").gameObject, c => c.lion_animation = lion);
 
-        Add<SharkAnimation>(Level(sharkPlay, "Shark", "SharkEyes", true), s =>
+        GameObject shark = Level(sharkPlay, "Shark", "SharkEyes", true);
+        Add<SharkAnimation>(shark, s =>
         {
             s.inst_1_shark = sharkPlay.transform.Find("Instructions").gameObject;
             s.fingerput_object_shark = sharkPlay.transform.Find("Fingerput").gameObject;
@@ -256,11 +258,12 @@ public static class Scene
             s.get_ready = getReadySound;
         });
         Add<SharkEyeBlink>(sharkPlay.transform.Find("Shark/SharkSprite/SharkEyes").gameObject);
-        Add<CircleColliderSharkTouch>(sharkPlay.transform.Find("Fingerput/CircleCollider").gameObject, c => c.shark_animation = sharkPlay.transform.Find("Shark").gameObject);
+        Add<CircleColliderSharkTouch>(sharkPlay.transform.Find("Fingerput/CircleCollider").gameObject, c => c.shark_animation = shark);
 
         AudioSource rain = Sound("RainSound", audio);
         AudioSource snowfall = Sound("SnowSound", audio);
-        Add<ForestAnimation>(Level(forestPlay, "Forest", "blade_Jungle", false), f =>
+        GameObject forest = Level(forestPlay, "Forest", "blade_Jungle", false);
+        Add<ForestAnimation>(forest, f =>
         {
             f.inst_1_forest = forestPlay.transform.Find("Instructions").gameObject;
             f.fingerput_object_forest = forestPlay.transform.Find("Fingerput").gameObject;
@@ -282,9 +285,10 @@ public static class Scene
             f.get_ready = getReadySound;
             f.finger_cut = fingerCut;
         });
-        Add<CircleColliderForestTouch>(forestPlay.transform.Find("Fingerput/CircleCollider").gameObject, c => c.forest_Animation = forestPlay.transform.Find("Forest").gameObject);
+        Add<CircleColliderForestTouch>(forestPlay.transform.Find("Fingerput/CircleCollider").gameObject, c => c.forest_Animation = forest);
 
-        Add<SnowAnimation>(Level(snowPlay, "Snow", "blade_Snow", false), s =>
+        GameObject snow = Level(snowPlay, "Snow", "blade_Snow", false);
+        Add<SnowAnimation>(snow, s =>
         {
             s.inst_1_snow = snowPlay.transform.Find("Instructions").gameObject;
             s.fingerput_object_snow = snowPlay.transform.Find("Fingerput").gameObject;
@@ -305,7 +309,7 @@ public static class Scene
             s.get_ready = getReadySound;
             s.finger_cut = fingerCut;
         });
-        Add<CircleColliderSnowTouch>(snowPlay.transform.Find("Fingerput/CircleCollider").gameObject, c => c.snow_Animation = snowPlay.transform.Find("Snow").gameObject);
+        Add<CircleColliderSnowTouch>(snowPlay.transform.Find("Fingerput/CircleCollider").gameObject, c => c.snow_Animation = snow);
 
         foreach (var weather in new[] { (forestPlay, "Rain", "Rain"), (snowPlay, "Snowfall", "Untagged") })
         {
@@ -339,10 +343,10 @@ public static class Scene
         {
             Button<RetryClickButton>("Retry", screen, r =>
             {
-                r.lionAnimation = lionPlay.transform.Find("Lion").gameObject;
-                r.sharkAnimation = sharkPlay.transform.Find("Shark").gameObject;
-                r.forestAnimation = forestPlay.transform.Find("Forest").gameObject;
-                r.snowAnimation = snowPlay.transform.Find("Snow").gameObject;
+                r.lionAnimation = lion;
+                r.sharkAnimation = shark;
+                r.forestAnimation = forest;
+                r.snowAnimation = snow;
             });
         }
 
@@ -351,10 +355,10 @@ public static class Scene
         Button<PauseResumeClickEvent>("Resume", pause);
         Button<PauseLevelClick>("Level", pause, b =>
         {
-            b.lionAnimation = lionPlay.transform.Find("Lion").gameObject;
-            b.sharkAnimation = sharkPlay.transform.Find("Shark").gameObject;
-            b.forestAnimation = forestPlay.transform.Find("Forest").gameObject;
-            b.snowAnimation = snowPlay.transform.Find("Snow").gameObject;
+            b.lionAnimation = lion;
+            b.sharkAnimation = shark;
+            b.forestAnimation = forest;
+            b.snowAnimation = snow;
             b.classicMode = classic;
             b.superStarMode = superstar;
             b.fingerput = praise;
@@ -362,10 +366,10 @@ public static class Scene
         Button<PauseQuitClickEvent>("Quit", pause, b =>
         {
             b.mainmenu = main;
-            b.lionAnimation = lionPlay.transform.Find("Lion").gameObject;
-            b.sharkAnimation = sharkPlay.transform.Find("Shark").gameObject;
-            b.forestAnimation = forestPlay.transform.Find("Forest").gameObject;
-            b.snowAnimation = snowPlay.transform.Find("Snow").gameObject;
+            b.lionAnimation = lion;
+            b.sharkAnimation = shark;
+            b.forestAnimation = forest;
+            b.snowAnimation = snow;
             b.fingerput = praise;
         });
         foreach (GameObject level in levels)

@@ -37,13 +37,13 @@ public class iTween : MonoBehaviour
 
     public static void PunchScale(GameObject target, Hashtable args)
     {
-        Launch(target, "scale", args, t => t.localScale, (tween, start) => tween.to = (Vector3)args["amount"]);
+        Launch(target, "scale", args, (tween, start) => tween.to = (Vector3)args["amount"]);
     }
 
     /// <summary>Sends "onupdate" with the Color of the moment.</summary>
     public static void ValueTo(GameObject target, Hashtable args)
     {
-        Launch(target, "value", args, t => Vector3.zero, (tween, start) =>
+        Launch(target, "value", args, (tween, start) =>
         {
             tween.colorFrom = (Color)args["from"];
             tween.colorTo = (Color)args["to"];
@@ -52,13 +52,13 @@ public class iTween : MonoBehaviour
 
     public static void MoveTo(GameObject target, Hashtable args)
     {
-        Launch(target, "move", args, Position(args), (tween, start) => tween.to = Aim(args, start));
+        Launch(target, "move", args, (tween, start) => tween.to = Aim(args, start));
     }
 
     /// <summary>Puts the object at the given place at once and moves it back.</summary>
     public static void MoveFrom(GameObject target, Hashtable args)
     {
-        iTween tween = Launch(target, "move", args, Position(args), (t, start) =>
+        iTween tween = Launch(target, "move", args, (t, start) =>
         {
             t.to = start;
             t.from = Aim(args, start);
@@ -68,13 +68,13 @@ public class iTween : MonoBehaviour
 
     public static void MoveBy(GameObject target, Hashtable args)
     {
-        Launch(target, "move", args, Position(args), (tween, start) => tween.to = start + Aim(args, Vector3.zero));
+        Launch(target, "move", args, (tween, start) => tween.to = start + Aim(args, Vector3.zero));
     }
 
     /// <summary>With no size it keeps the scale and only waits.</summary>
     public static void ScaleTo(GameObject target, Hashtable args)
     {
-        Launch(target, "scale", args, t => t.localScale, (tween, start) => tween.to = Aim(args, start));
+        Launch(target, "scale", args, (tween, start) => tween.to = Aim(args, start));
     }
 
     /// <summary>Ends every tween on the object, with no "onComplete".</summary>
@@ -85,11 +85,6 @@ public class iTween : MonoBehaviour
             tween.kind = null;
             Destroy(tween);
         }
-    }
-
-    static Func<Transform, Vector3> Position(Hashtable args)
-    {
-        return t => args.ContainsKey("islocal") && (bool)args["islocal"] ? t.localPosition : t.position;
     }
 
     /// <summary>"position" or "scale" whole, else "x", "y", "z" alone, leaving the other axes.</summary>
@@ -111,7 +106,7 @@ public class iTween : MonoBehaviour
     }
 
     /// <summary>A new tween replaces a running one of the same kind on the same object.</summary>
-    static iTween Launch(GameObject target, string kind, Hashtable args, Func<Transform, Vector3> start, Action<iTween, Vector3> aim)
+    static iTween Launch(GameObject target, string kind, Hashtable args, Action<iTween, Vector3> aim)
     {
         foreach (iTween old in target.components.OfType<iTween>().Where(t => t.kind == kind).ToList())
         {
@@ -129,7 +124,7 @@ public class iTween : MonoBehaviour
             tween.ease = args["easetype"] is EaseType e ? e : (EaseType)Enum.Parse(typeof(EaseType), args["easetype"].ToString(), true);
         }
         tween.pingPong = args["looptype"] is LoopType loop && loop == LoopType.pingPong;
-        tween.from = start(target.transform);
+        tween.from = kind == "scale" ? target.transform.localScale : tween.local ? target.transform.localPosition : target.transform.position;
         aim(tween, tween.from);
         return tween;
     }
