@@ -69,10 +69,14 @@ public static class Host
         }
     }
 
-    /// <summary>Prints the active objects as an indented tree, with each text mesh's text and each sprite's name.</summary>
+    /// <summary>
+    /// Prints the objects that the screen draws as an indented tree, with each text mesh's text and
+    /// each sprite's name: not an inactive object or one scaled to zero, with what it holds, nor one
+    /// whose Renderer is off.
+    /// </summary>
     static void Show(Transform t, int depth)
     {
-        if (!t.gameObject.activeSelf)
+        if (!t.gameObject.activeSelf || t.localScale.x == 0 || t.localScale.y == 0 || t.GetComponent<Renderer>()?.enabled == false)
         {
             return;
         }

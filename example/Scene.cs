@@ -8,6 +8,7 @@ using UnityEngine;
 public static class Scene
 {
     static AudioSource tap;
+    static GameObject circles;
 
     /// <summary>Wires the whole scene first; Awake, OnEnable and Start run after, as a scene load does.</summary>
     public static void Load()
@@ -100,6 +101,9 @@ public static class Scene
         GameObject gamePlay = Make("GamePlay");
         GameObject animations = Make("GamePlayAnimations", gamePlay);
         GameObject praise = Make("Praise", gamePlay);
+        // The hold circle and the four rounds' colliders: no round scales this holder.
+        circles = Make("Fingerput", gamePlay);
+        GameObject circle = Sprite("Circle_Lion", circles, false);
         GameObject lionPlay = Make("LionGamePlay", gamePlay, false);
         GameObject sharkPlay = Make("GamePlayShark", gamePlay, false);
         GameObject forestPlay = Make("ForestGamePlay", gamePlay, false);
@@ -212,11 +216,11 @@ public static class Scene
             l.inst_1_lion = lionPlay.transform.Find("Instructions").gameObject;
             l.fingerput_object_lion = lionPlay.transform.Find("Fingerput").gameObject;
             l.btn_Pause = lionPlay.transform.Find("btn_Pause").gameObject;
-            l.circle_Collider_Lion = lionPlay.transform.Find("Fingerput/CircleCollider").gameObject;
+            l.circle_Collider_Lion = circles.transform.Find("CircleCollider_Lion").gameObject;
             l.gamePlayAnimation = animations;
             l.lionLevelFailed = failed;
             l.arror_lion = lionPlay.transform.Find("Fingerput/Arrow").gameObject;
-            l.circle_lion = lionPlay.transform.Find("Fingerput/Circle_Lion").gameObject;
+            l.circle_lion = circle;
             l.goodJob = goodJob;
             l.excellent = excellent;
             l.getReady = getReady;
@@ -231,7 +235,7 @@ public static class Scene
             l.get_ready = getReadySound;
         });
         Add<LionEyeBlink>(lionPlay.transform.Find("Lion/LionSprite/Lion_Eyes").gameObject);
-        Add<CircleCollider_LionTouch>(lionPlay.transform.Find("Fingerput/CircleCollider").gameObject, c => c.lion_animation = lion);
+        Add<CircleCollider_LionTouch>(circles.transform.Find("CircleCollider_Lion").gameObject, c => c.lion_animation = lion);
 
         GameObject shark = Level(sharkPlay, "Shark", "SharkEyes", true);
         Add<SharkAnimation>(shark, s =>
@@ -239,10 +243,10 @@ public static class Scene
             s.inst_1_shark = sharkPlay.transform.Find("Instructions").gameObject;
             s.fingerput_object_shark = sharkPlay.transform.Find("Fingerput").gameObject;
             s.btn_Pause = sharkPlay.transform.Find("btn_Pause").gameObject;
-            s.circle_Collider_shark = sharkPlay.transform.Find("Fingerput/CircleCollider").gameObject;
+            s.circle_Collider_shark = circles.transform.Find("CircleCollider_Shark").gameObject;
             s.gamePlayAnimation = animations;
             s.arrow_shark = sharkPlay.transform.Find("Fingerput/Arrow").gameObject;
-            s.circle_shark = sharkPlay.transform.Find("Fingerput/Circle_Lion").gameObject;
+            s.circle_shark = circle;
             s.getReady = getReady;
             s.goodjob = goodJob;
             s.excellent = excellent;
@@ -258,7 +262,7 @@ public static class Scene
             s.get_ready = getReadySound;
         });
         Add<SharkEyeBlink>(sharkPlay.transform.Find("Shark/SharkSprite/SharkEyes").gameObject);
-        Add<CircleColliderSharkTouch>(sharkPlay.transform.Find("Fingerput/CircleCollider").gameObject, c => c.shark_animation = shark);
+        Add<CircleColliderSharkTouch>(circles.transform.Find("CircleCollider_Shark").gameObject, c => c.shark_animation = shark);
 
         AudioSource rain = Sound("RainSound", audio);
         AudioSource snowfall = Sound("SnowSound", audio);
@@ -270,7 +274,7 @@ public static class Scene
             f.arrow_jungle = forestPlay.transform.Find("Fingerput/Arrow").gameObject;
             f.btn_Pause = forestPlay.transform.Find("btn_Pause").gameObject;
             f.circle_Objects = Sprite("CircleObjects", forestPlay, false);
-            f.circle_collider_forest = forestPlay.transform.Find("Fingerput/CircleCollider").gameObject;
+            f.circle_collider_forest = circles.transform.Find("CircleCollider_Forest").gameObject;
             f.gamePlayAnimation = animations;
             f.goodjob = goodJob;
             f.excellent = excellent;
@@ -285,7 +289,7 @@ public static class Scene
             f.get_ready = getReadySound;
             f.finger_cut = fingerCut;
         });
-        Add<CircleColliderForestTouch>(forestPlay.transform.Find("Fingerput/CircleCollider").gameObject, c => c.forest_Animation = forest);
+        Add<CircleColliderForestTouch>(circles.transform.Find("CircleCollider_Forest").gameObject, c => c.forest_Animation = forest);
 
         GameObject snow = Level(snowPlay, "Snow", "blade_Snow", false);
         Add<SnowAnimation>(snow, s =>
@@ -295,7 +299,7 @@ public static class Scene
             s.arrow_snow = snowPlay.transform.Find("Fingerput/Arrow").gameObject;
             s.btn_Pause = snowPlay.transform.Find("btn_Pause").gameObject;
             s.circle_Objects = Sprite("CircleObjects", snowPlay, false);
-            s.circle_collider_snow = snowPlay.transform.Find("Fingerput/CircleCollider").gameObject;
+            s.circle_collider_snow = circles.transform.Find("CircleCollider_Snow").gameObject;
             s.gamePlayAnimation = animations;
             s.goodjob = goodJob;
             s.excellent = excellent;
@@ -309,7 +313,7 @@ public static class Scene
             s.get_ready = getReadySound;
             s.finger_cut = fingerCut;
         });
-        Add<CircleColliderSnowTouch>(snowPlay.transform.Find("Fingerput/CircleCollider").gameObject, c => c.snow_Animation = snow);
+        Add<CircleColliderSnowTouch>(circles.transform.Find("CircleCollider_Snow").gameObject, c => c.snow_Animation = snow);
 
         foreach (var weather in new[] { (forestPlay, "Rain", "Rain"), (snowPlay, "Snowfall", "Untagged") })
         {
@@ -361,7 +365,7 @@ public static class Scene
             b.snowAnimation = snow;
             b.classicMode = classic;
             b.superStarMode = superstar;
-            b.fingerput = praise;
+            b.fingerput = circles;
         });
         Button<PauseQuitClickEvent>("Quit", pause, b =>
         {
@@ -370,7 +374,7 @@ public static class Scene
             b.sharkAnimation = shark;
             b.forestAnimation = forest;
             b.snowAnimation = snow;
-            b.fingerput = praise;
+            b.fingerput = circles;
         });
         foreach (GameObject level in levels)
         {
@@ -380,8 +384,8 @@ public static class Scene
 
     /// <summary>
     /// A round's screen: the animal (its first child carries the sprite animator and the eyes) or
-    /// the blade, the score labels, the instructions, the hold circle with its collider, and the
-    /// pause button.
+    /// the blade, the score labels, the instructions, the arrow, the round's collider in the circle's
+    /// holder, and the pause button. The blade rounds place a Circle_Lion of their own Fingerput.
     /// </summary>
     static GameObject Level(GameObject level, string name, string part, bool animal)
     {
@@ -409,8 +413,11 @@ public static class Scene
         Text("Best_text", labels, "0");
         Sprite("Instructions", level);
         GameObject fingerput = Make("Fingerput", level);
-        Sprite("Circle_Lion", fingerput, false);
-        Make("CircleCollider", fingerput, false);
+        if (!animal)
+        {
+            Sprite("Circle_Lion", fingerput, false);
+        }
+        Make("CircleCollider_" + name, circles, false);
         Sprite("Arrow", fingerput);
         Sprite("btn_Pause", level, false);
         return actor;

@@ -30,6 +30,7 @@ public class HelpCloseClickEvent : MonoBehaviour
 		private void ResetPosition ()
 		{
 				GameController.isButtonTaped = true;
+				GameController.isHelp = false;
 				// Moves the panel back to its rest position so the next MoveFrom starts from the
 				// right place.
 				transform.parent.transform.localPosition = new Vector3 (0f, 0f, -2f);

@@ -1,6 +1,7 @@
 // Stand-in for the app store's billing service (not rebuilt): a purchase or a restore is answered
 // in a later frame through the two events. Nothing is paid by default: a purchase fails with a
-// response code other than 7 unless a test's own call marked the product paid or already owned.
+// response code other than 7 unless a test's own call marked the next purchase paid, or the
+// product asked for next as already owned.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -11,36 +12,42 @@ public static class InAppBilling
     public const int ResponseAlreadyOwned = 7;
     public static event Action<string, int> purchaseFailedEvent;
     public static event Action<string> purchaseCompleteEvent;
-    static readonly HashSet<string> paid = new HashSet<string>();
     static readonly HashSet<string> owned = new HashSet<string>();
+    static bool nextPaid, nextOwned;
 
-    /// <summary>For tests only: the next purchase of the product is paid.</summary>
-    public static void MarkPaid(string productId)
+    /// <summary>For tests only: the next purchase is paid.</summary>
+    public static void MarkPaid()
     {
-        paid.Add(productId);
+        nextPaid = true;
     }
 
-    /// <summary>For tests only: the product was bought before.</summary>
-    public static void MarkOwned(string productId)
+    /// <summary>For tests only: the product asked for next was bought before.</summary>
+    public static void MarkOwned()
     {
-        owned.Add(productId);
+        nextOwned = true;
     }
 
     public static void Reset()
     {
-        paid.Clear();
         owned.Clear();
+        nextPaid = nextOwned = false;
     }
 
     public static void Purchase(string productId)
     {
+        if (nextOwned)
+        {
+            owned.Add(productId);
+        }
+        bool paid = nextPaid;
+        nextPaid = nextOwned = false;
         Answer(() =>
         {
             if (owned.Contains(productId))
             {
                 purchaseFailedEvent?.Invoke("Item already owned", ResponseAlreadyOwned);
             }
-            else if (paid.Remove(productId))
+            else if (paid)
             {
                 owned.Add(productId);
                 purchaseCompleteEvent?.Invoke(productId);

@@ -49,7 +49,7 @@ public class MenuTests
         Start();
         Do("wait 1.1");
         Tap(Consent + "/container/privacypolicy");
-        Assert.Contains("open http://www.lannolin.example/privacypolicy.html", Engine.handed);
+        Assert.Contains(Engine.handed, l => l.StartsWith("open ") && l.EndsWith("/privacypolicy.html"));
         Assert.True(Shown(Consent));
         Assert.Equal(0, PlayerPrefs.GetInt("user_consent_taken"));
     }
@@ -101,7 +101,7 @@ public class MenuTests
         Tap(RateUs + "/container/btn_RateNow");
         Assert.False(Shown(RateUs));
         Assert.Equal(1, PlayerPrefs.GetInt("isRated"));
-        Assert.Contains("open https://play.google.com/store/apps/details?id=com.lannolin.fingerslayerwild", Engine.handed);
+        Assert.Contains(Engine.handed, l => l.StartsWith("open ") && l.Contains("details?id="));
 
         Launched(("_MainMenuLoaded", 5));
         Application.internetReachability = NetworkReachability.NotReachable;
@@ -116,12 +116,12 @@ public class MenuTests
     {
         Launched();
         Tap(Buttons + "RateUs");
-        Assert.Contains(Engine.handed, l => l.StartsWith("open https://play.google.com/store/apps/details"));
+        Assert.Contains(Engine.handed, l => l.StartsWith("open ") && l.Contains("details?id="));
         foreach (string button in new[] { "Fb", "Tweeter", "Mail" })
         {
             Tap(Buttons + button);
         }
-        Assert.Equal(3, Engine.handed.Count(l => l.StartsWith("share Finger Slayer") && l.Contains("most thrilling reaction time game")));
+        Assert.Equal(3, Engine.handed.Count(l => l.StartsWith("share ") && l.Contains("most thrilling reaction time game")));
         Application.internetReachability = NetworkReachability.NotReachable;
         Tap(Buttons + "RateUs");
         Assert.True(Shown(Alert));

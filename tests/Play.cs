@@ -22,7 +22,13 @@ public static class Play
         Quit = "Popups/QuitPopup", Alert = "Popups/GamePopups", Lion = "GamePlay/LionGamePlay", Shark = "GamePlay/GamePlayShark",
         Forest = "GamePlay/ForestGamePlay", Snow = "GamePlay/SnowGamePlay", Failed = "GamePlay/LevelFailed",
         Missed = "GamePlay/MissTheChance", Go = "GamePlay/GamePlayAnimations/GoAnimation", Pause = "PausePopup/Pause",
-        Circle = "/Fingerput/CircleCollider", Score = "/TextLabels/Score_text";
+        Score = "/TextLabels/Score_text";
+
+    /// <summary>The collider of a round's hold circle, e.g. GamePlay/Fingerput/CircleCollider_Lion for LionGamePlay.</summary>
+    public static string Circle(string level)
+    {
+        return "GamePlay/Fingerput/CircleCollider_" + level.Substring("GamePlay/".Length).Replace("GamePlay", "");
+    }
 
     /// <summary>
     /// A new run of the game, with the scripts' static state as in a new process. A first launch
@@ -79,34 +85,34 @@ public static class Play
     {
         Tap(Buttons + mode);
         Tap((mode == "Classic" ? Classic : Superstar) + "/" + levelButton);
-        Assert.True(Until(() => Shown(level + Circle)), "the circle never shows");
+        Assert.True(Until(() => Shown(Circle(level))), "the circle never shows");
     }
 
     /// <summary>Holds the circle until GO, then lifts: the round is won. Returns the score shown after it.</summary>
     public static int Escape(string level)
     {
-        Assert.True(Until(() => Shown(level + Circle)), "the circle never shows");
-        Do("down " + level + Circle);
+        Assert.True(Until(() => Shown(Circle(level))), "the circle never shows");
+        Do("down " + Circle(level));
         Assert.True(Until(() => Shown(Go)), "no GO");
-        Do("up " + level + Circle);
-        Assert.True(Until(() => Shown(level + Circle)), "no next round");
+        Do("up " + Circle(level));
+        Assert.True(Until(() => Shown(Circle(level))), "no next round");
         return int.Parse(Text(level + Score));
     }
 
     /// <summary>Holds the circle through the bite.</summary>
     public static void Bitten(string level)
     {
-        Assert.True(Until(() => Shown(level + Circle)), "the circle never shows");
-        Do("down " + level + Circle);
+        Assert.True(Until(() => Shown(Circle(level))), "the circle never shows");
+        Do("down " + Circle(level));
         Assert.True(Until(() => Shown(Failed)), "no failure");
-        Do("up " + level + Circle, "wait 0.5");
+        Do("up " + Circle(level), "wait 0.5");
     }
 
     /// <summary>Lifts during the countdown.</summary>
     public static void Miss(string level)
     {
-        Assert.True(Until(() => Shown(level + Circle)), "the circle never shows");
-        Do("down " + level + Circle, "wait 1", "up " + level + Circle, "wait 0.5");
+        Assert.True(Until(() => Shown(Circle(level))), "the circle never shows");
+        Do("down " + Circle(level), "wait 1", "up " + Circle(level), "wait 0.5");
     }
 
     public static GameObject At(string path)

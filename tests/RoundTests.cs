@@ -126,7 +126,7 @@ public class RoundTests
         Launched(("_SnowModeStatus", 1));
         Enter("Classic", Snow, "SnowMode");
         AudioSource count = At("GamePlay/GamePlayAnimations").GetComponent<AudioSource>();
-        Do("down " + Snow + Circle, "wait 0.3", "up " + Snow + Circle);
+        Do("down " + Circle(Snow), "wait 0.3", "up " + Circle(Snow));
         int played = count.played.Count;
         Do("wait 3");
         Assert.Equal(played, count.played.Count);
@@ -176,7 +176,7 @@ public class RoundTests
         Bitten(Shark);
         Tap(Failed + "/Retry");
         Assert.False(Shown(Failed));
-        Assert.True(Until(() => Shown(Shark + Circle)));
+        Assert.True(Until(() => Shown(Circle(Shark))));
         Miss(Shark);
         Tap(Missed + "/Retry");
         Assert.False(Shown(Missed));
@@ -212,8 +212,10 @@ public class RoundTests
         Assert.False(Shown(Forest));
         Assert.False(Shown(Pause));
         Assert.Equal(2, GameController.instance.stack.Count);
-        Tap(Classic + "/ForestMode");
-        Assert.True(Until(() => Shown(Forest + "/btn_Pause")));
+        Do("tap " + Classic + "/ForestMode");
+        Assert.True(Until(() => Shown(Forest)));
+        Assert.False(Shown(Circle(Forest)));
+        Assert.True(Until(() => Shown(Circle(Forest))));
         Tap(Forest + "/btn_Pause");
         Tap(Pause + "/Quit");
         Assert.True(Shown(Main));

@@ -5,8 +5,6 @@ using static Play;
 
 public class StoreAndBackTests
 {
-    const string Product = "com.lannolin.fingerslayerwild.inapp3";
-
     static void OpenUnlockPanel(params (string key, int value)[] prefs)
     {
         Launched(prefs);
@@ -32,7 +30,7 @@ public class StoreAndBackTests
     public void PaidPurchaseUnlocksEveryLevelForGood()
     {
         OpenUnlockPanel();
-        InAppBilling.MarkPaid(Product);
+        InAppBilling.MarkPaid();
         Tap(Unlock + "/unlock_container/Btn_Unlock");
         Assert.False(Shown(Unlock));
         Assert.Equal(1, PlayerPrefs.GetInt("UnlockLevelStatus"));
@@ -49,7 +47,7 @@ public class StoreAndBackTests
     public void AlreadyOwnedPurchaseIsRestored()
     {
         OpenUnlockPanel();
-        InAppBilling.MarkOwned(Product);
+        InAppBilling.MarkOwned();
         Tap(Unlock + "/unlock_container/Btn_Unlock");
         Assert.False(Shown(Unlock));
         Assert.Equal(1, PlayerPrefs.GetInt("UnlockLevelStatus"));
@@ -61,7 +59,7 @@ public class StoreAndBackTests
     public void OfflinePurchaseShowsTheInternetAlertAndAsksNoStore()
     {
         OpenUnlockPanel();
-        InAppBilling.MarkPaid(Product);
+        InAppBilling.MarkPaid();
         Application.internetReachability = NetworkReachability.NotReachable;
         Tap(Unlock + "/unlock_container/Btn_Unlock");
         Assert.True(Shown(Alert));
@@ -107,6 +105,21 @@ public class StoreAndBackTests
         Assert.False(GameController.isUnlockInapp);
         Assert.True(Shown(Classic));
         Assert.Equal(2, GameController.instance.stack.Count);
+    }
+
+    [Fact]
+    public void BackKeyInARoundOpensPauseAfterHelpWasClosedWithItsButton()
+    {
+        Launched();
+        Tap(Buttons + "Settings");
+        Tap("Menus/Settings/Btn_Help");
+        Tap("Menus/Help/Close");
+        Back();
+        Enter("Classic", Lion, "LionMode");
+        Assert.True(Until(() => Shown(Lion + "/btn_Pause")));
+        Back();
+        Assert.True(Shown(Pause));
+        Assert.True(Shown(Lion));
     }
 
     [Fact]

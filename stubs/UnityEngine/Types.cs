@@ -111,7 +111,7 @@ namespace UnityEngine
         }
 
         static Store store;
-        static string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "game", "playerprefs.json");
+        static string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "game", "playerprefs.json");
 
         /// <summary>The file that holds the values; setting it drops what was read from the last one.</summary>
         public static string path
