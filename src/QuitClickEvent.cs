@@ -33,10 +33,10 @@ public class QuitClickEvent : MonoBehaviour
 		{
 				if (gameObject.name.Equals ("yes")) {
 						iTween.ValueTo (gameObject, iTween.Hash ("delay", 0f, "time", 0.2f, "easeType", iTween.EaseType.easeOutCirc, "from", new Color (0f, 0f, 0f, 1f), "to", new Color (0f, 0f, 0f, 0f), "onupdate", "OnFadeOutQuit"));
-						iTween.ScaleTo (transform.parent.gameObject, iTween.Hash ("delay", 0f, "easeType", iTween.EaseType.easeInQuart, "time", 0.2f, "onComplete", "SetObject", "onCompleteTarget", gameObject)); 
+						iTween.ScaleTo (transform.parent.gameObject, iTween.Hash ("x", 0, "y", 0, "delay", 0f, "easeType", iTween.EaseType.easeInQuart, "time", 0.2f, "onComplete", "SetObject", "onCompleteTarget", gameObject)); 
 				} else {
 						iTween.ValueTo (gameObject, iTween.Hash ("delay", 0f, "time", 0.2f, "easeType", iTween.EaseType.easeOutCirc, "from", new Color (0f, 0f, 0f, 1f), "to", new Color (0f, 0f, 0f, 0f), "onupdate", "OnFadeOutQuit"));
-						iTween.ScaleTo (transform.parent.gameObject, iTween.Hash ("delay", 0f, "easeType", iTween.EaseType.easeInQuart, "time", 0.2f, "onComplete", "SetObject", "onCompleteTarget", gameObject)); 
+						iTween.ScaleTo (transform.parent.gameObject, iTween.Hash ("x", 0, "y", 0, "delay", 0f, "easeType", iTween.EaseType.easeInQuart, "time", 0.2f, "onComplete", "SetObject", "onCompleteTarget", gameObject)); 
 				}
 
 				
@@ -51,6 +51,7 @@ public class QuitClickEvent : MonoBehaviour
 		void SetObject ()
 		{
 				GameController.instance.Pop ();
+				transform.parent.localScale = Vector3.one;
 				if (gameObject.name.Equals ("yes")) {
 						GameController.isButtonTaped = true;
 						transform.parent.parent.gameObject.SetActive(false);

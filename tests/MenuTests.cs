@@ -196,10 +196,12 @@ public class MenuTests
         Launched(("_MainMenuLoaded", 1));
         Back();
         Assert.True(Shown(Quit));
-        Tap(Quit + "/container/no");
-        Assert.False(Shown(Quit));
+        Do("tap " + Quit + "/container/no", "wait 0.9");
+        Assert.InRange(At(Quit + "/container").transform.localScale.x, 0f, 0.9f);
+        Assert.True(Until(() => !Shown(Quit)));
         Assert.Equal(1, GameController.instance.stack.Count);
         Back();
+        Assert.Equal(1f, At(Quit + "/container").transform.localScale.x);
         Tap(Quit + "/container/yes");
         Assert.True(Engine.hasQuit);
         Start(firstLaunch: false);
