@@ -1,4 +1,4 @@
-// Jobs 1 to 6, 14, 15 and 18 of ../shared/JOBS.md, through the scene that the start builds.
+// Menus, settings, help, shop, sharing, consent, rate-us, quit popup and alert, on the start's scene.
 using System.Linq;
 using UnityEngine;
 using Xunit;

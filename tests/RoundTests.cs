@@ -1,4 +1,4 @@
-// Jobs 7 to 13 of ../shared/JOBS.md: the four rounds, the failed and missed screens and pause.
+// The four rounds, the failed and missed screens and pause.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Jobs 16 and 17 of ../shared/JOBS.md: unlocking all levels through the store, and the back key.
+// Unlocking all levels through the store, and the back key.
 using UnityEngine;
 using Xunit;
 using static Play;
