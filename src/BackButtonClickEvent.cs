@@ -20,11 +20,8 @@ public class BackButtonClickEvent : MonoBehaviour
                 tap_audio.Play();
             }
             // Scale the GameObject
-            Vector3 menuScale = (Vector3.zero);
-
             //To generate menu punch effect on the buttons when clicked
-            menuScale = GameController.buttonPunchScale;
-            iTween.PunchScale(gameObject, iTween.Hash("amount", menuScale, "time", 0.8f, "delay", 0.0f, "onComplete", "ButtonTapEnable", "onCompleteTarget", this.gameObject));
+            iTween.PunchScale(gameObject, iTween.Hash("amount", GameController.buttonPunchScale, "time", 0.8f, "delay", 0.0f, "onComplete", "ButtonTapEnable", "onCompleteTarget", this.gameObject));
         }
     }
     void ButtonTapEnable()

@@ -11,9 +11,7 @@ public class HelpClickEvent : MonoBehaviour
 						if (GameController.isSound == true) {
 								tap_audio.Play ();
 						} 
-						Vector3 b = Vector3.zero;
-						b = GameController.buttonPunchScale;
-						iTween.PunchScale (this.gameObject, iTween.Hash ("amount", b, "time", 0.8f, "delay", 0f, "onComplete", "ButtonTapEnable", "onCompleteTarget", gameObject));
+						iTween.PunchScale (this.gameObject, iTween.Hash ("amount", GameController.buttonPunchScale, "time", 0.8f, "delay", 0f, "onComplete", "ButtonTapEnable", "onCompleteTarget", gameObject));
 				}
 		}
 		private void ButtonTapEnable ()

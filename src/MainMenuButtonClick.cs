@@ -13,10 +13,8 @@ public class MainMenuButtonClick : MonoBehaviour {
 			if(GameController.isSound){
 				tap_audio.Play();
 			}
-			Vector3 amt = Vector3.zero;
-			amt = GameController.buttonPunchScale;
 			iTween.PunchScale (gameObject, 
-			                   iTween.Hash("amount", amt, 
+			                   iTween.Hash("amount", GameController.buttonPunchScale, 
 			            "time", 0.8f, "delay",
 			            0f, "onComplete", "ButtonTapEnable", "onCompleteTarget", gameObject));
 		}

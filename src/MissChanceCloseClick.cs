@@ -13,9 +13,7 @@ public class MissChanceCloseClick : MonoBehaviour {
 			if (GameController.isSound) {
 				tap_audio.Play ();
 			}
-			Vector3 punchAmount = Vector3.zero;
-			punchAmount = GameController.buttonPunchScale ;
-			iTween.PunchScale(gameObject, iTween.Hash("amount",punchAmount, "time",0.8f,"delay",0f, "onComplete","ButtonTapEnable", "onCompleteTarget", gameObject));
+			iTween.PunchScale(gameObject, iTween.Hash("amount",GameController.buttonPunchScale, "time",0.8f,"delay",0f, "onComplete","ButtonTapEnable", "onCompleteTarget", gameObject));
 		}
 	}
 	

@@ -20,9 +20,7 @@ public class PauseLevelClick : MonoBehaviour
 				tap_audio.Play();
 			}
 			
-			Vector3 punchVector3 = Vector3.zero;
-			punchVector3 = GameController.buttonPunchScale;
-			iTween.PunchScale(this.gameObject, iTween.Hash("amount",punchVector3,"time",0.8f,"delay",0f,"onComplete","ButtonTapEnable","onCompleteTarget",this.gameObject));
+			iTween.PunchScale(this.gameObject, iTween.Hash("amount",GameController.buttonPunchScale,"time",0.8f,"delay",0f,"onComplete","ButtonTapEnable","onCompleteTarget",this.gameObject));
 		}
 	}
 	

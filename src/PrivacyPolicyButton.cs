@@ -9,11 +9,9 @@ public class PrivacyPolicyButton : MonoBehaviour {
 			if(GameController.isSound){
 				tap_audio.Play();
 			}
-			Vector3 amt = Vector3.zero;
 			// This uses a fixed punch amount instead of the shared buttonPunchScale.
-			amt = new Vector3(.1f,.1f,.1f);
 			iTween.PunchScale (gameObject, 
-			                   iTween.Hash("amount", amt, 
+			                   iTween.Hash("amount", new Vector3(.1f,.1f,.1f), 
 			            "time", 0.8f, "delay",
 			            0f, "onComplete", "ButtonTapEnable", "onCompleteTarget", gameObject));
 		}

@@ -17,9 +17,7 @@ public class QuitClickEvent : MonoBehaviour
 						if (GameController.isSound == true) {
 								tap_audio.Play ();
 						}
-						Vector3 b = Vector3.zero;
-						b = GameController.buttonPunchScale;
-						iTween.PunchScale (this.gameObject, iTween.Hash ("amount", b, "time", 0.8f, "delay", 0f, "onComplete", "ButtonTapEnable", "onCompleteTarget", gameObject));
+						iTween.PunchScale (this.gameObject, iTween.Hash ("amount", GameController.buttonPunchScale, "time", 0.8f, "delay", 0f, "onComplete", "ButtonTapEnable", "onCompleteTarget", gameObject));
 		}
 		}
 		

@@ -26,12 +26,8 @@ public class SharkModeClickEvent :MonoBehaviour
 				
 			}
 			
-			Vector3 temp_punchVal = new Vector3(0f,0f,0f);
-			
-			temp_punchVal = GameController .buttonPunchScale ;
-			
 			iTween.PunchScale (gameObject, iTween.Hash
-				("amount", temp_punchVal,
+				("amount", GameController.buttonPunchScale,
 				 "time", 0.8f,
 				 "delay", 0.0f,
 				 "onComplete", "ButtonTapEnable",
