@@ -48,7 +48,7 @@ public class ForestAnimation : MonoBehaviour {
 		isFirstFailed = 0;
 		isFirstMissed = 0;
 		transform.Find("blade_Jungle").transform.localPosition = bladeUpPosition;
-		fingerput_object_forest.transform.localScale = new Vector3(1f,1f,1f);		
+		fingerput_object_forest.transform.localScale = Vector3.one;		
 		successCount = 0;
 		StartCoroutine ("Blade");
 		MainscreenAspect.isAnythingOpen = true;
@@ -147,8 +147,8 @@ public class ForestAnimation : MonoBehaviour {
 		// The fall time is drawn here, before the countdown, so CountScore later scores the same
 		// duration the blade used.
 		gamePlayAnimation.GetComponent<GamePlayAnimations> ().StartCoroutine ("Play321GoAnimation",gamePlayAnimation.transform.Find ("321Animation").gameObject);
-		inst_1_forest.transform.localScale = new Vector3 (0, 0, 0);
-		fingerput_object_forest.transform.localScale = new Vector3 (0, 0, 0);
+		inst_1_forest.transform.localScale = Vector3.zero;
+		fingerput_object_forest.transform.localScale = Vector3.zero;
 		StartCoroutine ("MyGoMethod");
 	}
 	
@@ -314,9 +314,9 @@ public class ForestAnimation : MonoBehaviour {
 		if (isFirstFailed == 0) {
 			isFirstFailed = 1;
 			SetInstructionImage(inst_1_forest);
-			fingerput_object_forest.transform.localScale = new Vector3(1f,1f,1f);
+			fingerput_object_forest.transform.localScale = Vector3.one;
 		} else {
-			fingerput_object_forest.transform.localScale = new Vector3(1f,1f,1f);
+			fingerput_object_forest.transform.localScale = Vector3.one;
 			randomBladeFallTime = 0f;
 		}
     }
@@ -378,9 +378,9 @@ public class ForestAnimation : MonoBehaviour {
 		if (isFirstMissed == 0) {
 			isFirstMissed = 1;
 			SetInstructionImage (inst_1_forest);
-			fingerput_object_forest.transform.localScale = new Vector3 (1f, 1f, 1f);
+			fingerput_object_forest.transform.localScale = Vector3.one;
 		} else {
-			fingerput_object_forest.transform.localScale = new Vector3 (1f, 1f, 1f);
+			fingerput_object_forest.transform.localScale = Vector3.one;
 		}
 	}
 	#endregion

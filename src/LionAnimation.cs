@@ -61,7 +61,7 @@ public class LionAnimation : MonoBehaviour
 		
 		isFirstFailed=0;
 		isFirstMissed=0;
-		fingerput_object_lion.transform.localScale = new Vector3 (1f, 1f, 1f);
+		fingerput_object_lion.transform.localScale = Vector3.one;
 		successCount=0;
 		MainscreenAspect.isAnythingOpen=true;		
 	}
@@ -178,8 +178,8 @@ public class LionAnimation : MonoBehaviour
 		randomMouthCloseTime = Random.Range(lionMouthCloseTime_Min, lionMouthCloseTime_Max);
 		gamePlayAnimation.GetComponent<GamePlayAnimations>().StartCoroutine("Play321GoAnimation",gamePlayAnimation.transform.Find("321Animation").gameObject);
 		
-		inst_1_lion.transform.localScale = new Vector3(0f,0f,0f);
-		fingerput_object_lion.transform.localScale = new Vector3(0f,0f,0f);
+		inst_1_lion.transform.localScale = Vector3.zero;
+		fingerput_object_lion.transform.localScale = Vector3.zero;
 		StartCoroutine("MyGoMethod");
 		gameObject.GetComponent<Animation>().Stop("lionScale");	
 	}
@@ -312,9 +312,9 @@ public class LionAnimation : MonoBehaviour
 		if(isFirstFailed==0){
 			isFirstFailed=1;
 			SetInstructionImage(inst_1_lion);
-			fingerput_object_lion.transform.localScale = new Vector3 (1f, 1f, 1f);
+			fingerput_object_lion.transform.localScale = Vector3.one;
 		} else {
-			fingerput_object_lion.transform.localScale = new Vector3 (1f, 1f, 1f);	
+			fingerput_object_lion.transform.localScale = Vector3.one;	
 		}
 	}
 
@@ -358,9 +358,9 @@ public class LionAnimation : MonoBehaviour
 		if(isFirstMissed==0){
 			isFirstMissed=1;
 			SetInstructionImage(inst_1_lion);
-			fingerput_object_lion.transform.localScale = new Vector3 (1f, 1f, 1f);
+			fingerput_object_lion.transform.localScale = Vector3.one;
 		} else {
-			fingerput_object_lion.transform.localScale = new Vector3 (1f, 1f, 1f);	
+			fingerput_object_lion.transform.localScale = Vector3.one;	
 		}	
 	}
 	

@@ -63,7 +63,7 @@ public class SharkAnimation:MonoBehaviour {
 		StartFirstInstructions (inst_1_shark );
 		isFirstFailed =0;
 		isFirstMissed =0;
-		fingerput_object_shark .transform .localScale = new Vector3(1f,1f,1f);
+		fingerput_object_shark .transform .localScale = Vector3.one;
 		successCount =0;
 
 		MainscreenAspect .isAnythingOpen =true ;
@@ -243,8 +243,8 @@ public class SharkAnimation:MonoBehaviour {
 		// bite animation.
 		randomMouthCloseTime = Random.Range (sharkMouthCloseTime_Min, sharkMouthCloseTime_Max);
 		gamePlayAnimation.GetComponent<GamePlayAnimations> ().StartCoroutine ("Play321GoAnimation", gamePlayAnimation.transform.Find ("321Animation").gameObject);
-		inst_1_shark.transform .localScale = new Vector3(0f,0f,0f);
-		fingerput_object_shark.transform .localScale = new Vector3(0f,0f,0f);
+		inst_1_shark.transform .localScale = Vector3.zero;
+		fingerput_object_shark.transform .localScale = Vector3.zero;
 		
 		StartCoroutine ("MyGoMethod");
 		gameObject .GetComponent<Animation>().Stop ("SharkScale");
@@ -509,11 +509,11 @@ public class SharkAnimation:MonoBehaviour {
 			
 			isFirstFailed = 1;
 			SetInstructionImage (inst_1_shark);
-			fingerput_object_shark.transform .localScale = new Vector3(1f,1f,1f);
+			fingerput_object_shark.transform .localScale = Vector3.one;
 			
 		} else {
 			
-			fingerput_object_shark.transform .localScale = new Vector3(1f,1f,1f);
+			fingerput_object_shark.transform .localScale = Vector3.one;
 			randomMouthCloseTime = 0.0f;
 			
 		}
@@ -578,12 +578,12 @@ public class SharkAnimation:MonoBehaviour {
 			
 			isFirstMissed = 1;
 			SetInstructionImage (inst_1_shark);
-			fingerput_object_shark.transform .localScale = new Vector3(1f,1f,1f);
+			fingerput_object_shark.transform .localScale = Vector3.one;
 			
 		} else 
 		{
 			
-			fingerput_object_shark.transform .localScale = new Vector3(1f,1f,1f);
+			fingerput_object_shark.transform .localScale = Vector3.one;
 			randomMouthCloseTime = 0.0f;
 			
 		}

@@ -58,7 +58,7 @@ public class SnowAnimation : MonoBehaviour {
 		isFirstFailed = 0;
 		isFirstMissed = 0;
 		transform.Find ("blade_Snow").transform.localPosition = bladeUpPosition;
-		fingerput_object_snow.transform.localScale = new Vector3(1,1,1);
+		fingerput_object_snow.transform.localScale = Vector3.one;
 		successCount = 0;
 		StartCoroutine ("Blade");
 		MainscreenAspect.isAnythingOpen = true;
@@ -156,8 +156,8 @@ public class SnowAnimation : MonoBehaviour {
 		random_Time = Random.Range (4,7);
 		randomBladeFallTime = Random.Range (bladeFallTimeMin,bladeFallTimeMax);
 		gamePlayAnimation.GetComponent<GamePlayAnimations> ().StartCoroutine ("Play321GoAnimation",gamePlayAnimation.transform.Find("321Animation").gameObject);
-		inst_1_snow.transform.localScale = new Vector3(0,0,0);
-		fingerput_object_snow.transform.localScale = new Vector3(0,0,0);
+		inst_1_snow.transform.localScale = Vector3.zero;
+		fingerput_object_snow.transform.localScale = Vector3.zero;
 		StartCoroutine ("MyGoMethod");
 	}
 
@@ -314,9 +314,9 @@ public class SnowAnimation : MonoBehaviour {
 		if (isFirstFailed == 0) {
 			isFirstFailed = 1;
 			SetInstructionImage (inst_1_snow);
-			fingerput_object_snow.transform.localScale = new Vector3 (1, 1, 1);
+			fingerput_object_snow.transform.localScale = Vector3.one;
 		} else {
-			fingerput_object_snow.transform.localScale = new Vector3 (1, 1, 1);
+			fingerput_object_snow.transform.localScale = Vector3.one;
 		}
 	}
 
@@ -358,9 +358,9 @@ public class SnowAnimation : MonoBehaviour {
 		if (isFirstMissed == 0) {
 			isFirstMissed = 1;
 			SetInstructionImage (inst_1_snow);
-			fingerput_object_snow.transform.localScale = new Vector3 (1, 1, 1);
+			fingerput_object_snow.transform.localScale = Vector3.one;
 		} else {
-			fingerput_object_snow.transform.localScale = new Vector3 (1, 1, 1);
+			fingerput_object_snow.transform.localScale = Vector3.one;
 		}
 	}
 }

@@ -110,7 +110,7 @@ public class UnlockAllLevels : MonoBehaviour
                     {
                         if (child1.CompareTag("Lock"))
                         {
-                            child1.localScale = new Vector3(0, 0, 0);
+                            child1.localScale = Vector3.zero;
                         }
                     }
                 }
