@@ -300,8 +300,7 @@ public class GameController : MonoBehaviour
         isAlert = true;
         iTween.ValueTo(gameObject, iTween.Hash("time", 0.6f, "easeType", iTween.EaseType.easeOutCirc, "from", new Color(0, 0, 0, 0),
                          "to", new Color(0, 0, 0, 1), "onupdate", "OnFadeInAlert"));
-        tk2dTextMesh text;
-        text = GamePopups.transform.Find("Container").Find("alert_text").GetComponent<tk2dTextMesh>();
+        tk2dTextMesh text = GamePopups.transform.Find("Container").Find("alert_text").GetComponent<tk2dTextMesh>();
         text.text = AlertText;
         text.Commit();
     }

@@ -24,7 +24,6 @@ public class SettingsScreen : MonoBehaviour
 		{
 			ts.spriteId=ts.GetSpriteIdByName("sound-on-down");
 		}
-		ts=null;
 	}
 	
 	public void SetSoundStatus_Button(int id) {

@@ -29,15 +29,13 @@ public class UnlockAllLevels : MonoBehaviour
         {
             Restore();
 
-            Transform[] lockChilds2;
             // Only direct children of the parent are checked for the Level tag; Lock objects are
             // searched at any depth below them.
             foreach (Transform child in transform.parent.GetComponentInChildren<Transform>())
             {
                 if (child.CompareTag("Level"))
                 {
-                    lockChilds2 = child.GetComponentsInChildren<Transform>();
-                    foreach (Transform child1 in lockChilds2)
+                    foreach (Transform child1 in child.GetComponentsInChildren<Transform>())
                     {
                         if (child1.CompareTag("Lock"))
                         {
@@ -100,13 +98,11 @@ public class UnlockAllLevels : MonoBehaviour
             PlayerPrefs.SetInt("UnlockLevelStatus", 1);
 
             //hide locks
-            Transform[] lockChilds;
             foreach (Transform child in transform.parent.GetComponentInChildren<Transform>())
             {
                 if (child.CompareTag("Level"))
                 {
-                    lockChilds = child.GetComponentsInChildren<Transform>();
-                    foreach (Transform child1 in lockChilds)
+                    foreach (Transform child1 in child.GetComponentsInChildren<Transform>())
                     {
                         if (child1.CompareTag("Lock"))
                         {
