@@ -173,8 +173,8 @@ public class ForestAnimation : MonoBehaviour {
 			// completion calls StopPingPong to end it.
 			iTween.MoveBy (transform.Find ("blade_Jungle").gameObject, iTween.Hash ("y", 0.35f, "time", 0.13f, "islocal", true, "easeType", iTween.EaseType.easeOutCubic, "loopType", iTween.LoopType.pingPong));
 			iTween.ScaleTo (transform.Find ("blade_Jungle").gameObject, iTween.Hash ("time", 0.4f, "onComplete", "StopPingPong", "onCompleteTarget", gameObject));
-			// isFingerUp == 1 is treated as the finger still held, so the round scores; any other
-			// value fails it.
+			// isFingerUp == 1 means the finger was lifted in time, so the round scores; a finger
+			// still held fails it.
 			if (GameController.isFingerUp == 1) {
 				StartCoroutine ("CountScore", randomBladeFallTime);
 				successCount++;
@@ -248,8 +248,7 @@ public class ForestAnimation : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Scores only when time is positive; after a repeat failure randomBladeFallTime is 0, so no
-	/// points are counted.
+	/// Scores only when time is positive; each round draws a new fall time before it gets here.
 	/// </summary>
 	private IEnumerator CountScore(float time){
 		if(time > 0){
@@ -294,8 +293,8 @@ public class ForestAnimation : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// A second failure in the same session zeroes the fall time, which disables scoring on the
-	/// next CountScore call.
+	/// From the second failure in the same session on, the fall time is zeroed until the next round
+	/// draws a new one.
 	/// </summary>
 	private void LevelFailed(){
 		GameController.isLevelFailed = true;

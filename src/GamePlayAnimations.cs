@@ -46,7 +46,7 @@ public class GamePlayAnimations : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Stopping by name works only because the coroutine was started by name from ForestAnimation.
+	/// Stopping by name works only because the coroutine was started by name from each round.
 	/// </summary>
 	public void Stop321GoAnimation(){
 		StopCoroutine ("Play321GoAnimation");

@@ -354,7 +354,8 @@ public class SharkAnimation:MonoBehaviour {
 	IEnumerator CountScore (float time)
 	{
 		
-		// A zero time, set by LevelFailed or fingerUp from the second failure on, adds no points.
+		// A zero time adds no points; LevelFailed and fingerUp zero it from the second failure on,
+		// but each round draws a new one before the bite.
 		if (time > 0) 
 		{
 			CurrentScore = (int)(Random.Range (10, 20) * ((time * 100) + 5));
